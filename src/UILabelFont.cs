@@ -1,0 +1,18 @@
+using PRIDALIN.DQ2;
+using UnityEngine;
+
+/// <summary>
+/// Font entry in UIStyle.fonts; its place in the array must equal (int)type.
+/// </summary>
+[System.Serializable]
+public class UILabelFont
+{
+  public UILabelFontType type;
+  public UIFont font;
+  public Font dynamicFont;
+  public bool useOverrideColor;
+  public bool allowsStrokes = true;
+
+  public Vector2 spacing = new Vector2(0f, 0f);
+  public Color overrideColor = Color.white;
+}
