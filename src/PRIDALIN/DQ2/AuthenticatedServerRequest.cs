@@ -1,0 +1,9 @@
+using System;
+
+namespace PRIDALIN.DQ2
+{
+    [Serializable]
+    public class AuthenticatedServerRequest
+    {
+    }
+}

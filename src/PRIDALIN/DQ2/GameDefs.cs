@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PRIDALIN.DQ2
+{
+    /// <summary>
+    /// The game's definitions, loaded once at boot and exposed as Game.Def.
+    /// </summary>
+    [CreateAssetMenu(fileName = "GameDefs", menuName = "DQ2/Defs/GameDefs")]
+    public class GameDefs : ScriptableObject
+    {
+        public List<GearDef> gearDefs = new List<GearDef>();
+    }
+}

@@ -1,0 +1,5 @@
+public enum UILabelColorType
+{
+    White,
+    WaterBlue
+}
