@@ -111,3 +111,15 @@ namespace UnityEngine
     }
   }
 }
+
+namespace UnityEngine
+{
+  /// <summary>Seedable like Unity's (InitState); Range's int form excludes max.</summary>
+  public static class Random
+  {
+    static System.Random random = new System.Random();
+    public static void InitState(int seed) { random = new System.Random(seed); }
+    public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive); }
+    public static float value { get { return (float)random.NextDouble(); } }
+  }
+}

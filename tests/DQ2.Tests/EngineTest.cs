@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,20 @@ namespace PRIDALIN.DQ2.Tests
         {
             Host.Reset();
             LocalizationManager.LoadLanguage(LocalizedLanguage.English, false);
+        }
+
+        /// <summary>
+        /// The boot scene as the host builds it: the loading screen and the Game object, with the
+        /// settings kept in dataPath (a new folder when none is given).
+        /// </summary>
+        protected static ScreenLoad Boot(SystemLanguage systemLanguage = SystemLanguage.English, string dataPath = null)
+        {
+            Application.persistentDataPath = dataPath ?? Directory.CreateTempSubdirectory("dq2").FullName;
+            Application.systemLanguage = systemLanguage;
+            ScreenLoad screen = Host.Build<ScreenLoad>();
+            screen.gameObject.SetActive(true);
+            new GameObject("Game").AddComponent<Game>();
+            return screen;
         }
 
         protected static void Frames(int count, float dt = 0.1f)

@@ -1,13 +1,122 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
 namespace PRIDALIN.DQ2
 {
     /// <summary>
-    /// The one MonoBehaviour of the boot scene.
+    /// The one MonoBehaviour of the boot scene. Awake loads the defs, the UI style and the saved
+    /// settings; Start runs the loading screen through the start's load steps.
     /// </summary>
     public class Game : MonoBehaviour
     {
+        const string SETTINGS_FILE = "GameSettings.json";
+
+        public static Game instance;
+        public static GameDefs def;
+        public static UIStyle style;
+        public static GameSettings gameSettings;
+
+        public static GameDefs Def
+        {
+            get { return def; }
+        }
+
+        /// <summary>
+        /// The frame's delta time.
+        /// </summary>
+        public static float dt
+        {
+            get { return Time.deltaTime; }
+        }
+
+        static string SettingsPath
+        {
+            get { return Path.Combine(Application.persistentDataPath, SETTINGS_FILE); }
+        }
+
+        void Awake()
+        {
+            instance = this;
+            def = LoadRes<GameDefs>("Defs/GameDefs");
+            style = LoadRes<UIStyle>("UIStyle");
+
+            string path = SettingsPath;
+            gameSettings = File.Exists(path) ? JsonUtility.FromJson<GameSettings>(File.ReadAllText(path)) : new GameSettings();
+        }
+
+        IEnumerator Start()
+        {
+            ScreenLoad screen = ScreenLoad.instance;
+            screen.Open(null);
+
+            if (!gameSettings.initialLanguageSet)
+            {
+                screen.DetectLanguage();
+                while (!screen.languageSelected)
+                {
+                    yield return null;
+                }
+            }
+            else
+            {
+                LocalizationManager.LoadLanguage(gameSettings.language, false);
+                screen.ShowLoadingContent(true);
+            }
+
+            screen.SetPlayerIdLabel();
+
+            List<Action> steps = new List<Action> { style.Init, () => DefManager.Init(def) };
+            foreach (MonsterDef monster in def.MonsterDefs.monsterDefs)
+            {
+                steps.Add(() => monster.GetAnims());
+            }
+
+            screen.StartLoading(steps.Count);
+            for (int i = 0; i < steps.Count; i++)
+            {
+                steps[i]();
+                yield return null;
+                screen.ItemLoaded();
+            }
+            screen.EndLoading();
+        }
+
+        public static void SaveGameSettingsToDisk()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(SettingsPath, JsonUtility.ToJson(gameSettings));
+        }
+
+        /// <summary>
+        /// Tips are the string table's tip_title_N / tip_desc_N pairs, N counting from 0.
+        /// </summary>
+        public static void SetRandomTip(UILabel title, UILabel desc)
+        {
+            int count = 0;
+            while (LocalizationManager.GetText("tip_title_" + count) != "tip_title_" + count)
+            {
+                count++;
+            }
+
+            int tip = UnityEngine.Random.Range(0, count);
+            title.text = LocalizationManager.GetText("tip_title_" + tip);
+            desc.text = LocalizationManager.GetText("tip_desc_" + tip);
+        }
+
+        public static Coroutine Run(IEnumerator routine)
+        {
+            return instance.StartCoroutine(routine);
+        }
+
+        public static void StartCR(IEnumerator routine)
+        {
+            Run(routine);
+        }
+
         public static T LoadRes<T>(string path) where T : Object
         {
             return Resources.Load<T>(path);

@@ -9,6 +9,8 @@ namespace PRIDALIN.DQ2
     [CreateAssetMenu(fileName = "GameDefs", menuName = "DQ2/Defs/GameDefs")]
     public class GameDefs : ScriptableObject
     {
+        public UISettings uiSettings;
+        public MonsterDefs MonsterDefs;
         public List<GearDef> gearDefs = new List<GearDef>();
     }
 }

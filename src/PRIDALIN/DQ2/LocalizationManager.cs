@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,8 +11,36 @@ namespace PRIDALIN.DQ2
     {
         public static LocalizedLanguage currentLanguage;
         static Dictionary<string, string> _texts;
+        static Dictionary<SystemLanguage, LocalizedLanguage> _availableLanguages;
 
-        public static void LoadLanguage(LocalizedLanguage lang, bool save)
+        /// <summary>
+        /// The system languages that have a string table, with their table's language.
+        /// </summary>
+        public static Dictionary<SystemLanguage, LocalizedLanguage> availableLanguages
+        {
+            get
+            {
+                if (_availableLanguages == null)
+                {
+                    _availableLanguages = new Dictionary<SystemLanguage, LocalizedLanguage>();
+                    for (LocalizedLanguage lang = 0; lang < LocalizedLanguage.Count; lang++)
+                    {
+                        SystemLanguage systemLanguage;
+                        if (Enum.TryParse(lang.ToString(), out systemLanguage) && Game.LoadRes<TextAsset>("Localization/" + lang) != null)
+                        {
+                            _availableLanguages[systemLanguage] = lang;
+                        }
+                    }
+                }
+                return _availableLanguages;
+            }
+        }
+
+        /// <summary>
+        /// Makes lang the current language and keeps it in the game settings, written to disk
+        /// when saveSettings is set.
+        /// </summary>
+        public static void LoadLanguage(LocalizedLanguage lang, bool saveSettings)
         {
             _texts = new Dictionary<string, string>();
             TextAsset table = Game.LoadRes<TextAsset>("Localization/" + lang);
@@ -24,6 +53,15 @@ namespace PRIDALIN.DQ2
                 }
             }
             currentLanguage = lang;
+
+            if (Game.gameSettings != null)
+            {
+                Game.gameSettings.language = lang;
+                if (saveSettings)
+                {
+                    Game.SaveGameSettingsToDisk();
+                }
+            }
         }
 
         /// <summary>
