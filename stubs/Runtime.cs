@@ -29,7 +29,7 @@ namespace UnityEngine
 
   /// <summary>
   /// Runs like Unity's: to the first yield at once; null waits a frame, WaitForSeconds scaled time,
-  /// a yielded Coroutine its end, a yielded IEnumerator runs nested.
+  /// a yielded Coroutine its end (resuming as it ends), a yielded IEnumerator runs nested.
   /// </summary>
   public sealed class Coroutine : YieldInstruction
   {
@@ -85,6 +85,9 @@ namespace UnityEngine
         {
           stack.Pop();
           done = stack.Count == 0;
+          if (done)
+            foreach (var waiting in running.Where(c => c.waitFor == this).ToArray())
+              waiting.Step();
           continue;
         }
         switch (top.Current)
@@ -258,7 +261,7 @@ namespace UnityEngine
         var members = new List<MemberInfo>();
         for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
           members.AddRange(t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-            .Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !typeof(Delegate).IsAssignableFrom(f.FieldType)));
+            .Where(f => !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !typeof(Delegate).IsAssignableFrom(f.FieldType)));
         if (typeof(Object).IsAssignableFrom(type))
           members.Add(typeof(Object).GetProperty("name"));
         return members;

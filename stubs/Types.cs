@@ -80,6 +80,7 @@ namespace UnityEngine
   public static class Mathf
   {
     public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+    public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
     public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     public static int Max(int a, int b) { return Math.Max(a, b); }

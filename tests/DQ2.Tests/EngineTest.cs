@@ -31,6 +31,15 @@ namespace PRIDALIN.DQ2.Tests
             return screen;
         }
 
+        /// <summary>
+        /// A booted game whose loading screen has closed.
+        /// </summary>
+        protected static void Booted()
+        {
+            Boot();
+            Frames(10);
+        }
+
         protected static void Frames(int count, float dt = 0.1f)
         {
             for (int i = 0; i < count; i++)

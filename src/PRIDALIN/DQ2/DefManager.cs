@@ -8,6 +8,9 @@ namespace PRIDALIN.DQ2
     public static class DefManager
     {
         static Dictionary<int, GearDef> _gearDefs;
+        static Dictionary<int, SkillDef> _skillDefs;
+
+        public static int MaxLevel { get; private set; }
 
         public static void Init(GameDefs defs)
         {
@@ -16,6 +19,12 @@ namespace PRIDALIN.DQ2
             {
                 _gearDefs[defs.gearDefs[i].id] = defs.gearDefs[i];
             }
+            _skillDefs = new Dictionary<int, SkillDef>();
+            for (int i = 0; i < defs.skillDefs.Count; i++)
+            {
+                _skillDefs[defs.skillDefs[i].id] = defs.skillDefs[i];
+            }
+            MaxLevel = defs.maxLevel;
         }
 
         /// <summary>
@@ -25,6 +34,16 @@ namespace PRIDALIN.DQ2
         {
             GearDef def = null;
             _gearDefs.TryGetValue(id, out def);
+            return def;
+        }
+
+        /// <summary>
+        /// Null for a skill without a def.
+        /// </summary>
+        public static SkillDef GetSkillDef(Skill skill)
+        {
+            SkillDef def = null;
+            _skillDefs.TryGetValue((int)skill, out def);
             return def;
         }
     }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace PRIDALIN.DQ2
 {
     public static class Extensions
@@ -5,6 +7,77 @@ namespace PRIDALIN.DQ2
         public static bool IsNullOrEmpty<T>(this T[] array)
         {
             return array == null || array.Length == 0;
+        }
+
+        public static void Reset(this Transform t)
+        {
+            t.localPosition = Vector3.zero;
+            t.localScale = Vector3.one;
+        }
+
+        public static void Show(this Transform t)
+        {
+            t.gameObject.SetActive(true);
+        }
+
+        public static void Hide(this Transform t)
+        {
+            t.gameObject.SetActive(false);
+        }
+
+        public static void SetXY(this Transform t, float x, float y)
+        {
+            t.localPosition = new Vector3(x, y, t.localPosition.z);
+        }
+
+        public static void SetY(this Transform t, float y)
+        {
+            t.localPosition = t.localPosition.SetY(y);
+        }
+
+        public static void IncLocalY(this Transform t, float dy)
+        {
+            t.localPosition = t.localPosition.SetY(t.localPosition.y + dy);
+        }
+
+        public static Vector3 SetY(this Vector3 v, float y)
+        {
+            return new Vector3(v.x, y, v.z);
+        }
+
+        public static void SetActive(this Component c, bool active)
+        {
+            c.gameObject.SetActive(active);
+        }
+
+        public static void SetActiveIfNot(this GameObject go, bool active)
+        {
+            if (go.activeSelf != active)
+            {
+                go.SetActive(active);
+            }
+        }
+
+        public static T GetOrAddComponent<T>(this Component c) where T : Component
+        {
+            T component = c.GetComponent<T>();
+            if (component == null)
+            {
+                component = c.gameObject.AddComponent<T>();
+            }
+            return component;
+        }
+
+        /// <summary>
+        /// Moves the widget along x so its whole width stays inside the screen's width.
+        /// </summary>
+        public static void ClampWithinCamXBounds(this UIWidget w)
+        {
+            float halfScreen = Game.Def.uiSettings.Width * 0.5f;
+            float halfWidth = w.width * 0.5f;
+            Vector3 pos = w.transform.position;
+            pos.x = Mathf.Clamp(pos.x, -halfScreen + halfWidth, halfScreen - halfWidth);
+            w.transform.position = pos;
         }
     }
 }

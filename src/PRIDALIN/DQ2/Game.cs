@@ -107,6 +107,18 @@ namespace PRIDALIN.DQ2
             desc.text = LocalizationManager.GetText("tip_desc_" + tip);
         }
 
+        /// <summary>
+        /// Logs when the condition fails, and hands it back.
+        /// </summary>
+        public static bool SanityCheck(bool condition)
+        {
+            if (!condition)
+            {
+                Debug.Log("Sanity check failed: " + Environment.StackTrace);
+            }
+            return condition;
+        }
+
         public static Coroutine Run(IEnumerator routine)
         {
             return instance.StartCoroutine(routine);

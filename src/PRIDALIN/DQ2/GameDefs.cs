@@ -12,5 +12,7 @@ namespace PRIDALIN.DQ2
         public UISettings uiSettings;
         public MonsterDefs MonsterDefs;
         public List<GearDef> gearDefs = new List<GearDef>();
+        public List<SkillDef> skillDefs = new List<SkillDef>();
+        public int maxLevel;
     }
 }

@@ -1,0 +1,9 @@
+namespace PRIDALIN.DQ2
+{
+    public enum GuideHandState
+    {
+        Inactive,
+        Moving,
+        AtTarget
+    }
+}
