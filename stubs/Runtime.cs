@@ -317,3 +317,10 @@ namespace UnityEngine
     }
   }
 }
+
+/// <summary>Stand-in for the platform's share sheet (a native plug-in): keeps what it is handed.</summary>
+public static class ShareSheet
+{
+  public static readonly System.Collections.Generic.List<UnityEngine.Texture2D> shared = new System.Collections.Generic.List<UnityEngine.Texture2D>();
+  public static void Share(UnityEngine.Texture2D image) { shared.Add(image); }
+}

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 namespace PRIDALIN.DQ2
@@ -38,6 +39,38 @@ namespace PRIDALIN.DQ2
         public static void IncLocalY(this Transform t, float dy)
         {
             t.localPosition = t.localPosition.SetY(t.localPosition.y + dy);
+        }
+
+        /// <summary>
+        /// Scales up by amount and back to normal over time, run on Game.
+        /// </summary>
+        public static void Pop(this Transform t, float amount, float time)
+        {
+            Game.Run(PopCR(t, amount, time));
+        }
+
+        static IEnumerator PopCR(Transform t, float amount, float time)
+        {
+            float elapsed = 0;
+            while (elapsed < time)
+            {
+                float scale = 1 + amount * (1 - System.Math.Abs(2 * elapsed / time - 1));
+                t.localScale = new Vector3(scale, scale, 1);
+                yield return null;
+                elapsed += Game.dt;
+            }
+            t.localScale = Vector3.one;
+        }
+
+        public static Color GetRarityColor(this ItemRarity rarity)
+        {
+            switch (rarity)
+            {
+                case ItemRarity.Rare:
+                    return new Color(0.3f, 0.55f, 1f);
+                default:
+                    return Color.white;
+            }
         }
 
         public static Vector3 SetY(this Vector3 v, float y)

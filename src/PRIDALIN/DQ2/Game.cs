@@ -119,6 +119,17 @@ namespace PRIDALIN.DQ2
             return condition;
         }
 
+        public static void DelayedFunction(Action fn, float delay)
+        {
+            Run(DelayedFunctionCR(fn, delay));
+        }
+
+        static IEnumerator DelayedFunctionCR(Action fn, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            fn();
+        }
+
         public static Coroutine Run(IEnumerator routine)
         {
             return instance.StartCoroutine(routine);

@@ -10,9 +10,11 @@ namespace PRIDALIN.DQ2
     public class GameDefs : ScriptableObject
     {
         public UISettings uiSettings;
+        public GameCurves curves;
         public MonsterDefs MonsterDefs;
         public List<GearDef> gearDefs = new List<GearDef>();
         public List<SkillDef> skillDefs = new List<SkillDef>();
         public int maxLevel;
+        public List<FishDef> fishDefs = new List<FishDef>();
     }
 }

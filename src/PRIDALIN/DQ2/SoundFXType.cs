@@ -2,6 +2,8 @@ namespace PRIDALIN.DQ2
 {
     public enum SoundFXType
     {
-        Footstep
+        Footstep,
+        SFX_INT_FISHFINDER_RECORDNEW,
+        SFX_INT_FISHFINDER_RECORDNONE
     }
 }

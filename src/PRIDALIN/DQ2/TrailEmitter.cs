@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PRIDALIN.DQ2
+{
+    public class TrailEmitter : MonoBehaviour
+    {
+    }
+}

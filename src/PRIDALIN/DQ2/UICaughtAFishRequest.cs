@@ -1,0 +1,7 @@
+namespace PRIDALIN.DQ2
+{
+    public class UICaughtAFishRequest : UIRequest
+    {
+        public FishInstance caught;
+    }
+}
