@@ -31,6 +31,11 @@ namespace UnityEngine
     public override int GetHashCode() { return base.GetHashCode(); }
     public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
+    public static T[] FindObjectsOfType<T>() where T : Object
+    {
+      return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+    }
+
     public static void Destroy(Object obj)
     {
       if (!obj)
@@ -100,6 +105,7 @@ namespace UnityEngine
     }
 
     public Transform transform { get; }
+    public static GameObject Find(string name) { return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
     public bool activeSelf { get { return _active; } }
     public bool activeInHierarchy
     {

@@ -84,6 +84,10 @@ namespace UnityEngine
     public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     public static int Max(int a, int b) { return Math.Max(a, b); }
+    public const float PI = (float)Math.PI;
+    public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+    public static float Sin(float f) { return (float)Math.Sin(f); }
+    public static float Cos(float f) { return (float)Math.Cos(f); }
     public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
   }
 

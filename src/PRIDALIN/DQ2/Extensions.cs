@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace PRIDALIN.DQ2
@@ -76,6 +77,33 @@ namespace PRIDALIN.DQ2
         public static Vector3 SetY(this Vector3 v, float y)
         {
             return new Vector3(v.x, y, v.z);
+        }
+
+        public static Vector2 SetY(this Vector2 v, float y)
+        {
+            return new Vector2(v.x, y);
+        }
+
+        public static Vector2 Vec2(this Vector3 v)
+        {
+            return new Vector2(v.x, v.y);
+        }
+
+        /// <summary>
+        /// The rectangle an orthographic camera sees, in world units.
+        /// </summary>
+        public static Bounds ToWorldBounds(this Camera cam)
+        {
+            float height = cam.orthographicSize * 2f;
+            return new Bounds(cam.transform.position, new Vector3(height * cam.aspect, height));
+        }
+
+        public static void AddIfNotExists<T>(this List<T> list, T item)
+        {
+            if (!list.Contains(item))
+            {
+                list.Add(item);
+            }
         }
 
         public static void SetActive(this Component c, bool active)

@@ -19,6 +19,9 @@ namespace PRIDALIN.DQ2
         public static GameDefs def;
         public static UIStyle style;
         public static GameSettings gameSettings;
+        public static Player player;
+        public static GameState state;
+        public static Camera mainCamera;
 
         public static GameDefs Def
         {
@@ -41,6 +44,7 @@ namespace PRIDALIN.DQ2
         void Awake()
         {
             instance = this;
+            mainCamera = Camera.main;
             def = LoadRes<GameDefs>("Defs/GameDefs");
             style = LoadRes<UIStyle>("UIStyle");
 
@@ -128,6 +132,49 @@ namespace PRIDALIN.DQ2
         {
             yield return new WaitForSeconds(delay);
             fn();
+        }
+
+        /// <summary>
+        /// True when circle B lies wholly inside circle A.
+        /// </summary>
+        public static bool CircleWithinCircle(Vector2 centerA, Vector2 centerB, float radiusA, float radiusB)
+        {
+            return Vector2.Distance(centerA, centerB) + radiusB <= radiusA;
+        }
+
+        public static Component CreateBreakable(Vector2 pos, BreakableNC nc) { return CreateEntity("Breakable", pos, nc); }
+        public static Component CreateSwitch(Vector2 pos, SwitchNC nc) { return CreateEntity("Switch", pos, nc); }
+        public static Component CreateObstacle(Vector2 pos, ObstacleNC nc) { return CreateEntity("Obstacle", pos, nc); }
+        public static Component CreateMerchant(Vector2 pos, MerchantNC nc) { return CreateEntity("Merchant", pos, nc); }
+        public static Component CreateEmberprint(Vector2 pos, EmberprintNC nc) { return CreateEntity("Emberprint", pos, nc); }
+        public static Component CreateTrunk(Vector2 pos, TrunkNC nc) { return CreateEntity("Trunk", pos, nc); }
+        public static Component CreatePickup(Vector2 pos, PickupNC nc) { return CreateEntity("Pickup", pos, nc); }
+        public static Component CreateProp(Vector2 pos, PropNC nc) { return CreateEntity("Prop", pos, nc); }
+
+        /// <summary>
+        /// Puts an entity of that kind into the world at pos, carrying its node component.
+        /// </summary>
+        static Component CreateEntity(string kind, Vector2 pos, NodeComponent nc)
+        {
+            GameObject go = new GameObject(kind);
+            go.transform.position = pos;
+            MapEntity entity = go.AddComponent<MapEntity>();
+            entity.nodeComponent = nc;
+            return entity;
+        }
+
+        public static void SpawnEnemy(MonsterDef def, Vector3 pos, int level, int areaId, MonsterStateDef alternateStateDef, bool fromSpawner, bool disableRewards, int alternatePalette)
+        {
+            GameObject go = new GameObject("Enemy_" + def.id);
+            go.transform.position = pos;
+            Enemy enemy = go.AddComponent<Enemy>();
+            enemy.def = def;
+            enemy.level = level;
+            enemy.areaId = areaId;
+            enemy.stateDef = alternateStateDef;
+            enemy.fromSpawner = fromSpawner;
+            enemy.disableRewards = disableRewards;
+            enemy.palette = alternatePalette;
         }
 
         public static Coroutine Run(IEnumerator routine)

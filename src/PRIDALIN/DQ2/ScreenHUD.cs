@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace PRIDALIN.DQ2
@@ -17,9 +18,16 @@ namespace PRIDALIN.DQ2
         }
 
         public static ScreenHUD instance;
+        public static List<MapPathType> allMapPathTypes = new List<MapPathType>((MapPathType[])Enum.GetValues(typeof(MapPathType)));
 
         public HUDElementType shownElements;
         public FishControlState fishControl;
+        /// <summary>
+        /// The path arrows shown at a split, where they point, and the lane the player last chose.
+        /// </summary>
+        public List<MapPathType> shownPathArrows = new List<MapPathType>();
+        public Vector2 pathArrowPosition;
+        public LanePosition chosenLane;
 
         void Awake()
         {
@@ -34,6 +42,29 @@ namespace PRIDALIN.DQ2
         public void SetFishControl(FishControlState state)
         {
             fishControl = state;
+        }
+
+        public void ShowPathArrows(List<MapPathType> types, bool show)
+        {
+            for (int i = 0; i < types.Count; i++)
+            {
+                shownPathArrows.Remove(types[i]);
+                if (show)
+                {
+                    shownPathArrows.Add(types[i]);
+                }
+            }
+        }
+
+        public void SetPathRemainingDistance(Vector2 pos)
+        {
+            pathArrowPosition = pos;
+        }
+
+        public void HideArrows(LanePosition lane)
+        {
+            chosenLane = lane;
+            shownPathArrows.Clear();
         }
     }
 }

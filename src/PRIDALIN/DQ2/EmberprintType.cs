@@ -1,0 +1,6 @@
+namespace PRIDALIN.DQ2
+{
+    public enum EmberprintType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PRIDALIN.DQ2
+{
+    public enum LanePosition
+    {
+        LeftLane,
+        CenterLane,
+        RightLane
+    }
+}

@@ -1,0 +1,8 @@
+namespace PRIDALIN.DQ2
+{
+    public enum MapNodeAreaPosition
+    {
+        AreaStart,
+        AreaEnd
+    }
+}

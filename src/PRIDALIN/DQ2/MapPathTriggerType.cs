@@ -1,0 +1,7 @@
+namespace PRIDALIN.DQ2
+{
+    public enum MapPathTriggerType
+    {
+        PlayerHitsTrigger
+    }
+}
