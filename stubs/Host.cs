@@ -78,8 +78,10 @@ namespace UnityEngine
           sb.Append(go.name);
           if (w is UILabel label)
             sb.Append(" \"" + label.text + "\"");
-          if (w is UISprite sprite)
-            sb.Append(" [" + sprite.spriteName + "] fill " + sprite.fillAmount.ToString("0.##"));
+          if (w is UISprite sprite && sprite.spriteName != null)
+            sb.Append(" [" + sprite.spriteName + "]");
+          if (w is UISprite bar && bar.fillAmount < 1)
+            sb.Append(" fill " + bar.fillAmount.ToString("0.##"));
           if (w.alpha < 1)
             sb.Append(" alpha " + w.alpha.ToString("0.##"));
           sb.AppendLine();

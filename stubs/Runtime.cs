@@ -1,6 +1,8 @@
 // Stand-in for Unity's runtime services (Time, coroutines, Application, Debug, Resources,
 // JsonUtility) and its asset and component types that the game's scripts name: not Unity.
 // Art assets (sprites, textures, fonts, sounds) are blank placeholders named after their path.
+// The platform's services (audio device, leaderboard, screen capture, share sheet) are stand-ins
+// too: they only record what they are asked.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -156,18 +156,21 @@ namespace PRIDALIN.DQ2
         /// </summary>
         static Component CreateEntity(string kind, Vector2 pos, NodeComponent nc)
         {
-            GameObject go = new GameObject(kind);
-            go.transform.position = pos;
-            MapEntity entity = go.AddComponent<MapEntity>();
+            MapEntity entity = PutInWorld(kind, pos).AddComponent<MapEntity>();
             entity.nodeComponent = nc;
             return entity;
         }
 
+        static GameObject PutInWorld(string name, Vector3 pos)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.position = pos;
+            return go;
+        }
+
         public static void SpawnEnemy(MonsterDef def, Vector3 pos, int level, int areaId, MonsterStateDef alternateStateDef, bool fromSpawner, bool disableRewards, int alternatePalette)
         {
-            GameObject go = new GameObject("Enemy_" + def.id);
-            go.transform.position = pos;
-            Enemy enemy = go.AddComponent<Enemy>();
+            Enemy enemy = PutInWorld("Enemy_" + def.id, pos).AddComponent<Enemy>();
             enemy.def = def;
             enemy.level = level;
             enemy.areaId = areaId;
