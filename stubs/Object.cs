@@ -95,7 +95,6 @@ namespace UnityEngine
     internal readonly List<Component> components = new List<Component>();
     bool _active = true;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name)
     {
       this.name = name;
@@ -221,7 +220,6 @@ namespace UnityEngine
     public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
     public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
     public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-    public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, parameter, options); }
   }
 
   public class Transform : Component
@@ -235,7 +233,6 @@ namespace UnityEngine
     public Vector3 localScale { get; set; } = Vector3.one;
     public Transform parent { get { return _parent; } set { SetParent(value); } }
     public int childCount { get { return children.Count; } }
-    public Transform GetChild(int index) { return children[index]; }
 
     /// <summary>World position: the parent's position plus the local one (scale and rotation are not kept).</summary>
     public Vector3 position
