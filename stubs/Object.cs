@@ -29,7 +29,6 @@ namespace UnityEngine
     public static bool operator !=(Object a, Object b) { return !(a == b); }
     public override bool Equals(object other) { return other is Object o ? this == o : other == null && !this; }
     public override int GetHashCode() { return base.GetHashCode(); }
-    public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
     public static T[] FindObjectsOfType<T>() where T : Object
     {
@@ -231,7 +230,8 @@ namespace UnityEngine
 
     public Vector3 localPosition { get; set; }
     public Vector3 localScale { get; set; } = Vector3.one;
-    public Transform parent { get { return _parent; } set { SetParent(value); } }
+    public Vector3 localEulerAngles { get; set; }
+    public Transform parent { get { return _parent; } }
     public int childCount { get { return children.Count; } }
 
     /// <summary>World position: the parent's position plus the local one (scale and rotation are not kept).</summary>

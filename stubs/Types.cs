@@ -37,7 +37,6 @@ namespace UnityEngine
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-    public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
   }
 
   public struct Color
@@ -85,6 +84,8 @@ namespace UnityEngine
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     public static int Max(int a, int b) { return Math.Max(a, b); }
     public const float PI = (float)Math.PI;
+    public const float Rad2Deg = 180f / PI;
+    public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
     public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
     public static float Sin(float f) { return (float)Math.Sin(f); }
     public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -120,11 +121,10 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-  /// <summary>Seedable like Unity's (InitState); Range's int form excludes max.</summary>
+  /// <summary>Range's int form excludes max.</summary>
   public static class Random
   {
     static System.Random random = new System.Random();
-    public static void InitState(int seed) { random = new System.Random(seed); }
     public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive); }
     public static float value { get { return (float)random.NextDouble(); } }
   }

@@ -209,6 +209,7 @@ namespace PRIDALIN.DQ2.Tests
             Assert.Same(tree.currentSkills[0].skillDef, DefManager.GetSkillDef((Skill)1));
             CmpLine line = Assert.Single(tree.currentLines);
             Assert.Equal((new Vector2(30, 0), new Vector2(0, 10)), (line.from, line.to));
+            Assert.Equal((new Vector3(15, 5, 0), 162), (line.transform.localPosition, Mathf.RoundToInt(line.transform.localEulerAngles.z)));
 
             List<CmpSkillSlot> old = new List<CmpSkillSlot>(tree.currentSkills);
             tree.SetContent(def);

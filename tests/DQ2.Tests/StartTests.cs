@@ -76,7 +76,7 @@ namespace PRIDALIN.DQ2.Tests
             Assert.Equal(15, selector.GetComponent<UIPanel>().sortingOrder);
 
             Host.Send(selector.transform.Find("German").gameObject, "OnClick");
-            Assert.True(screen.languageSelected);
+            Assert.True(screen.languageSelected && !screen.LanguageSelectorContainer_T.gameObject.activeSelf);
             Assert.Equal("Spuren", LocalizationManager.GetText("tip_title_0"));
             Frames(20);
             Assert.False(screen.gameObject.activeSelf);

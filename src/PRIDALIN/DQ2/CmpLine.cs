@@ -3,7 +3,7 @@ using UnityEngine;
 namespace PRIDALIN.DQ2
 {
     /// <summary>
-    /// A line between two skill slots, drawn as a sprite from one to the other.
+    /// A line between two skill slots, drawn as a sprite centred between them and turned to run from one to the other.
     /// </summary>
     public class CmpLine : MonoBehaviour
     {
@@ -14,7 +14,8 @@ namespace PRIDALIN.DQ2
         {
             GameObject go = new GameObject("CmpLine");
             go.transform.SetParent(parent, false);
-            go.transform.localPosition = from;
+            go.transform.localPosition = (from + to) * 0.5f;
+            go.transform.localEulerAngles = new Vector3(0, 0, Mathf.Atan2(to.y - from.y, to.x - from.x) * Mathf.Rad2Deg);
             CmpLine line = go.AddComponent<CmpLine>();
             line.from = from;
             line.to = to;

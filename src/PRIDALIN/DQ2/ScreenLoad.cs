@@ -235,7 +235,7 @@ namespace PRIDALIN.DQ2
 
         /// <summary>
         /// Records that the initial language was set and writes the settings to disk before
-        /// revealing the loading content. The public flag is raised last, so anything polling it
+        /// hiding the selector and revealing the loading content. The public flag is raised last, so anything polling it
         /// sees the settings already saved.
         /// </summary>
         void LanguageSelected(LocalizedLanguage newLanguage)
@@ -243,6 +243,7 @@ namespace PRIDALIN.DQ2
             Game.gameSettings.initialLanguageSet = true;
             Game.SaveGameSettingsToDisk();
 
+            LanguageSelectorContainer_T.gameObject.SetActive(false);
             ShowLoadingContent(true);
 
             languageSelected = true;

@@ -3,7 +3,7 @@ using System;
 namespace PRIDALIN.DQ2
 {
     /// <summary>
-    /// A named animation clip; TinyAnimator plays clips by this name.
+    /// A named animation clip; TinyAnimator holds clips under the names it is given.
     /// </summary>
     [Serializable]
     public class TinyAnimationClip

@@ -6,7 +6,7 @@ namespace PRIDALIN.DQ2.Utils
 {
     /// <summary>
     /// Tweens run as coroutines; each sets its start value at once, steps by Game.dt each frame
-    /// and ends exactly on its end value.
+    /// and ends on its end value, or, for Tint and Move with a curve, on the curve's last value.
     /// </summary>
     public static class Coroutines
     {
