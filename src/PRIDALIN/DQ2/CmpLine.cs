@@ -3,7 +3,8 @@ using UnityEngine;
 namespace PRIDALIN.DQ2
 {
     /// <summary>
-    /// A line between two skill slots, drawn as a sprite centred between them and turned to run from one to the other.
+    /// A line between two skill slots, drawn as a sprite centred between them and turned to run
+    /// from one to the other.
     /// </summary>
     public class CmpLine : MonoBehaviour
     {

@@ -235,8 +235,8 @@ namespace PRIDALIN.DQ2
 
         /// <summary>
         /// Records that the initial language was set and writes the settings to disk before
-        /// hiding the selector and revealing the loading content. The public flag is raised last, so anything polling it
-        /// sees the settings already saved.
+        /// hiding the selector and revealing the loading content. The public flag is raised last, so
+        /// anything polling it sees the settings already saved.
         /// </summary>
         void LanguageSelected(LocalizedLanguage newLanguage)
         {
