@@ -150,10 +150,12 @@ namespace PRIDALIN.DQ2.Tests
             Assert.Null(anims.GetClipForEditor(MonsterAnimations.BLOCK));
             Assert.Null(anims.GetClipForEditor("nope"));
 
-            var single = new MonsterAnimations { ability_0 = new MonsterAbilityData() };
+            var single = new MonsterAnimations { ability_0 = new MonsterAbilityData { animation = anims.idle } };
             single.Init();
             Assert.True(single.hasAbility);
             Assert.Null(single.abilityWeights);
+            single.SetMonsterAnimationClips(animator);
+            Assert.Equal(new[] { "ability_0" }, animator.clips.Keys);
         }
 
         [Fact]

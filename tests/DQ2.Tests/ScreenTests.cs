@@ -33,10 +33,12 @@ namespace PRIDALIN.DQ2.Tests
             Assert.Equal(0f, label.alpha);
 
             var parent = new GameObject("Parent");
+            parent.transform.position = new Vector3(0, 5);
             overlay.ShowText("Crit!", new Vector3(80, 10), UILabelColorType.WaterBlue, parent.transform, 3);
             Assert.Equal(("Crit!", 3, 0.6f), (label.text, label.depth, label.color.g));
             Assert.Same(parent.transform, label.transform.parent);
             Assert.Equal(35f, label.transform.position.x);
+            Assert.InRange(label.transform.position.y, 15f, 16f);
 
             Frames(10);
             Assert.True(label.transform.localPosition.y > 10 && label.alpha < 1);
@@ -91,6 +93,11 @@ namespace PRIDALIN.DQ2.Tests
         public void GuideHandPointsAtTargetUntilClickedThrough()
         {
             Booted();
+            var bare = new GameObject("Bare");
+            new GameObject("Background").transform.SetParent(bare.transform);
+            var bareGuide = new UIGuideHand();
+            bareGuide.Init(bare.transform);
+            Assert.NotNull(bareGuide.shieldBG);
             (UIGuideHand guide, TinyButton clickArea, CircleCollider2D collider) = GuideHand();
             Assert.True(guide.shieldBG.GetComponent<BoxCollider2D>().isTrigger);
             Assert.Equal(8192, guide.shieldBG.width);

@@ -125,8 +125,6 @@ namespace PRIDALIN.DQ2
         {
             if (_animationClips.IsNullOrEmpty())
             {
-                // ability_0 and ability_1 are dereferenced here, so both must be non-null when
-                // this runs, even though Init allows either to be missing.
                 _animationClips = new TinyAnimationClip[]  {
                     appear,
                     idle,
@@ -141,8 +139,8 @@ namespace PRIDALIN.DQ2
                     rangedattackdamaged,
                     block,
                     shieldBreak,
-                    ability_0.animation,
-                    ability_1.animation,
+                    ability_0?.animation,
+                    ability_1?.animation,
                     specialStart,
                     specialCycle,
                     specialEnd,

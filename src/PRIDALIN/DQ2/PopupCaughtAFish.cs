@@ -455,7 +455,7 @@ namespace PRIDALIN.DQ2
 			NewBestLabel_TinyLabel.Color = UILabelColorType.WaterBlue;
 			
 			TotalSizeLabel_TinyLabel.enabled = true;
-			NewBestLabel_TinyLabel.enabled = false;
+			NewBestLabel_TinyLabel.enabled = true;
 		}
 		public void ShareToSocial()
 		{

@@ -146,8 +146,8 @@ namespace PRIDALIN.DQ2
         }
 
         /// <summary>
-        /// With no parent given, the label goes back under the overlay root. It is positioned
-        /// before being reparented, so the X/Y are set under the previous parent.
+        /// With no parent given, the label goes back under the overlay root. It is reparented
+        /// before being positioned, so the X/Y are set under the new parent.
         /// </summary>
         IEnumerator ShowTextCR(string text, Vector3 pos, UILabelColorType color, Transform parent = null, int? depth = null)
         {
@@ -155,8 +155,8 @@ namespace PRIDALIN.DQ2
                 parent = ScreenLabelOverlay_T;
 
             this.ScreenLabelOverlay_LBL_UILabel.text = text;
-            this.ScreenLabelOverlay_LBL_T.SetXY(pos.x, pos.y);
             this.ScreenLabelOverlay_LBL_T.SetParent(parent);
+            this.ScreenLabelOverlay_LBL_T.SetXY(pos.x, pos.y);
             // Resets scale, because an interrupted slam animation can leave the label enlarged.
             ScreenLabelOverlay_LBL_T.localScale = new Vector3(1, 1, 1);
             ScreenLabelOverlay_LBL_T.Show();

@@ -80,15 +80,14 @@ namespace PRIDALIN.DQ2
           {
             passthrough = clickArea.GetOrAddComponent<UIPassthrough>();
             clickCollider = clickArea.GetComponent<CircleCollider2D>();
-          }
 
-          // Runs even when the ClickArea lookup failed, so clickArea can be null here.
-          TinyButton button = clickArea.GetComponent<TinyButton>();
-          if (Game.SanityCheck(button))
-          {
-            button.Subscribe(OnClickHandler);
-            button.hoverCallback = OnHoverHandler;
-            button.activeOnPress = false;
+            TinyButton button = clickArea.GetComponent<TinyButton>();
+            if (Game.SanityCheck(button))
+            {
+              button.Subscribe(OnClickHandler);
+              button.hoverCallback = OnHoverHandler;
+              button.activeOnPress = false;
+            }
           }
         }
       }
