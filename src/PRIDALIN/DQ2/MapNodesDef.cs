@@ -37,9 +37,7 @@ namespace PRIDALIN.DQ2
 
         public MapNodeDef GetMapNode(int id)
         {
-            MapNodeDef mapNode = null;
-
-            nodeIdLookup.TryGetValue(id, out mapNode);
+            nodeIdLookup.TryGetValue(id, out MapNodeDef mapNode);
 
             return mapNode;
         }
@@ -63,9 +61,7 @@ namespace PRIDALIN.DQ2
 
         public MapAreaDef GetMapArea(int id)
         {
-            MapAreaDef mapArea = null;
-
-            areaIdLookup.TryGetValue(id, out mapArea);
+            areaIdLookup.TryGetValue(id, out MapAreaDef mapArea);
 
             return mapArea;
         }
@@ -155,11 +151,10 @@ namespace PRIDALIN.DQ2
                 node.allComponents = new List<NodeComponent>();
 
                 // Try an ensure that all NodeComponents on MapNodeDefs all have a unique id
-                MapNodeDef outMapNode = null;
                 // For a duplicate node id the first node wins: later ones are not indexed and
                 // their components are neither collected nor registered, and their allComponents
                 // list stays empty.
-                if(!nodeIdLookup.TryGetValue(node.id, out outMapNode))
+                if(!nodeIdLookup.ContainsKey(node.id))
                 {
                     nodeIdLookup.Add(node.id, node);
 
@@ -187,8 +182,7 @@ namespace PRIDALIN.DQ2
             for (int i = 0; i < mapAreaDefs.Length; i++)
             {
                 MapAreaDef area = mapAreaDefs[i];
-                MapAreaDef outMapArea = null;
-                if(!areaIdLookup.TryGetValue(area.id, out outMapArea))
+                if(!areaIdLookup.ContainsKey(area.id))
                 {
                     areaIdLookup.Add(area.id, area);
                 }
@@ -273,7 +267,7 @@ namespace PRIDALIN.DQ2
         {
             get
             {
-               return visualMapSection != null ? (Vector2)visualMapSection.transform.TransformPoint(localPosition) : Vector2.zero;
+               return visualMapSection != null ? visualMapSection.transform.TransformPoint(localPosition) : Vector2.zero;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace PRIDALIN.DQ2
@@ -180,8 +181,8 @@ namespace PRIDALIN.DQ2
             hasDeath = death != null;
             hasDeathFallback = deathFallback != null;
             abilityCount = 0;
-            System.Collections.Generic.List<int> abilityWeightList = new System.Collections.Generic.List<int>();
-            System.Collections.Generic.List<string> abilityClipNameList = new System.Collections.Generic.List<string>();
+            List<int> abilityWeightList = new List<int>();
+            List<string> abilityClipNameList = new List<string>();
             if (ability_0 != null)
             {
                 abilityCount++;

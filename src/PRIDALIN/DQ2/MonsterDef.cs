@@ -503,10 +503,8 @@ namespace PRIDALIN.DQ2
 
         public MonsterDef GetDefOfId(int id)
         {
-            MonsterDef def = null;
-
             // Unknown ids leave def null, so callers get null.
-            monsterDefDic.TryGetValue(id, out def);
+            monsterDefDic.TryGetValue(id, out MonsterDef def);
 
             return def;
         }

@@ -59,8 +59,7 @@ namespace PRIDALIN.DQ2
 
         private Sprite GetPalette(string name)
         {
-            Sprite sprite = null;
-            if (_paletteMap.TryGetValue(name, out sprite))
+            if (_paletteMap.TryGetValue(name, out Sprite sprite))
             {
                 return sprite;
             }
@@ -83,8 +82,7 @@ namespace PRIDALIN.DQ2
                 addedPalKey = true;
             }
 
-            var indx = palettes.IndexOf(sprite);
-            if (indx == -1)
+            if (palettes.IndexOf(sprite) == -1)
             {
                 palettes.Add(sprite);
                 addedPalKey = true;

@@ -447,8 +447,8 @@ namespace PRIDALIN.DQ2
 			// waiting, and only the total's tint sets the pace.
 			while(admiringCatch)
 			{
-				Game.StartCR(PRIDALIN.DQ2.Utils.Coroutines.Tint(NewBestLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola));
-				yield return (PRIDALIN.DQ2.Utils.Coroutines.Tint(TotalSizeLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola));
+				Game.StartCR(Coroutines.Tint(NewBestLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola));
+				yield return Coroutines.Tint(TotalSizeLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola);
 			}
 			
 			TotalSizeLabel_TinyLabel.Color = UILabelColorType.WaterBlue;
@@ -514,20 +514,20 @@ namespace PRIDALIN.DQ2
 				NewBestLabel_T.SetActive( false );
 				LightBurst_T.SetActive( false );
 				
-				StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Fade(Overlay_UISprite, 0.0f, 0.75f, windowTransSpeed));
+				StartCoroutine(Coroutines.Fade(Overlay_UISprite, 0.0f, 0.75f, windowTransSpeed));
 				
 				// The hook drop is awaited before the content moves in, so the two animations run
 				// one after the other.
-				yield return StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Move(HookContainer_T.transform, _hookOut, Vector3.zero, HOOK_TIME));
+				yield return StartCoroutine(Coroutines.Move(HookContainer_T.transform, _hookOut, Vector3.zero, HOOK_TIME));
 				
-				yield return StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Move(Content_T.transform, _contentTransInPos, _contentInPos, windowTransSpeed, Game.Def.curves.hugeOverShoot));
+				yield return StartCoroutine(Coroutines.Move(Content_T.transform, _contentTransInPos, _contentInPos, windowTransSpeed, Game.Def.curves.hugeOverShoot));
 				
 				FishName_T.Pop(0.1f, 0.1f);
 				FishSprite_T.Pop(0.1f, 0.1f);
 				
 				LightBurst_T.SetActive( true );
 				
-				StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Fade(LightBurst_UISprite, 0, 1, POP_TIME));
+				StartCoroutine(Coroutines.Fade(LightBurst_UISprite, 0, 1, POP_TIME));
 				
 				yield return new WaitForSeconds(POP_TIME);
 				
@@ -657,12 +657,12 @@ namespace PRIDALIN.DQ2
 		{
 			if(transOutPos != UIPosition.None)
 			{	
-				StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Fade(Overlay_UISprite, 0.75f, 0, windowTransSpeed));
-				StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Fade(LightBurst_UISprite, 1, 0, windowTransSpeed));
+				StartCoroutine(Coroutines.Fade(Overlay_UISprite, 0.75f, 0, windowTransSpeed));
+				StartCoroutine(Coroutines.Fade(LightBurst_UISprite, 1, 0, windowTransSpeed));
 			
 					// The content slides out from wherever it currently is, so closing during the
 					// intro animation does not make it jump.
-					yield return StartCoroutine(PRIDALIN.DQ2.Utils.Coroutines.Move(Content_T.transform, Content_T.transform.localPosition, _contentTransOutPos, windowTransSpeed, Game.Def.curves.transIn ));
+					yield return StartCoroutine(Coroutines.Move(Content_T.transform, Content_T.transform.localPosition, _contentTransOutPos, windowTransSpeed, Game.Def.curves.transIn ));
 			}
 				
 			// Fish control is set to Leave whether or not an exit transition played.

@@ -207,10 +207,7 @@ namespace PRIDALIN.DQ2
         {
             SystemLanguage systemLanguage = Application.systemLanguage;
 
-            // Count is only the placeholder before the lookup. TryGetValue overwrites it either
-            // way.
-            LocalizedLanguage newlang = LocalizedLanguage.Count;
-            if (LocalizationManager.availableLanguages.TryGetValue(systemLanguage, out newlang))
+            if (LocalizationManager.availableLanguages.TryGetValue(systemLanguage, out LocalizedLanguage newlang))
             {
                 LocalizationManager.LoadLanguage(newlang, false);
                 LanguageSelected(newlang);
@@ -311,9 +308,7 @@ namespace PRIDALIN.DQ2
         /// </summary>
         public void UpdateLoading()
         {
-            float fillAmount = (float)itemsLoaded / (float)itemsToLoad;
-
-            BarFill_UISprite.fillAmount = fillAmount;
+            BarFill_UISprite.fillAmount = (float)itemsLoaded / itemsToLoad;
         }
 
         /// <summary>
