@@ -16,17 +16,12 @@ namespace PRIDALIN.DQ2
         const string SETTINGS_FILE = "GameSettings.json";
 
         public static Game instance;
-        public static GameDefs def;
+        public static GameDefs Def;
         public static UIStyle style;
         public static GameSettings gameSettings;
         public static Player player;
         public static GameState state;
         public static Camera mainCamera;
-
-        public static GameDefs Def
-        {
-            get { return def; }
-        }
 
         /// <summary>
         /// The frame's delta time.
@@ -45,7 +40,7 @@ namespace PRIDALIN.DQ2
         {
             instance = this;
             mainCamera = Camera.main;
-            def = LoadRes<GameDefs>("Defs/GameDefs");
+            Def = LoadRes<GameDefs>("Defs/GameDefs");
             style = LoadRes<UIStyle>("UIStyle");
 
             string path = SettingsPath;
@@ -73,8 +68,8 @@ namespace PRIDALIN.DQ2
 
             screen.SetPlayerIdLabel();
 
-            List<Action> steps = new List<Action> { style.Init, () => DefManager.Init(def) };
-            foreach (MonsterDef monster in def.MonsterDefs.monsterDefs)
+            List<Action> steps = new List<Action> { style.Init, () => DefManager.Init(Def) };
+            foreach (MonsterDef monster in Def.MonsterDefs.monsterDefs)
             {
                 steps.Add(() => monster.GetAnims());
             }

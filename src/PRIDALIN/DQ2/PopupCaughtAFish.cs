@@ -357,13 +357,13 @@ namespace PRIDALIN.DQ2
 			
 			// This runs once in Awake, so fishAnimations has to be assigned in the inspector
 			// before then, and a null array throws here.
-			for( int count = 0; count < fishAnimations.Length; ++count )
+			for( int i = 0; i < fishAnimations.Length; ++i )
 			{
-				FishAnimLookup id = fishAnimations[count];
+				FishAnimLookup lookup = fishAnimations[i];
 				
 				// Dictionary.Add throws on a duplicate id, so each entry in fishAnimations must
 				// have its own id.
-				_fishAnimationLookup.Add( id.id, id.clip );
+				_fishAnimationLookup.Add( lookup.id, lookup.clip );
 			}
 		}
 		public override void SetContent(UIRequest request)
@@ -387,18 +387,18 @@ namespace PRIDALIN.DQ2
 				
 				_score = _fishInstance.CalculateScore();
 				
-				int percent = _fishInstance.CalculateMaxScore();
+				int maxScore = _fishInstance.CalculateMaxScore();
 				
 				// Each bar's share is its value over the fish's max score, so with a max of 200,
 				// weight 50 and length 30, the weight bar fills to 0.25 and the length bar ends at
 				// 0.4. A max score of zero makes these infinite or NaN and the fill loops below
 				// would not end as intended.
-				_weightPercent = _weight/percent;
-				_lengthPercent = _length/percent;
+				_weightPercent = _weight/maxScore;
+				_lengthPercent = _length/maxScore;
 				// Rarity is whatever the score adds beyond weight plus length. With score 120,
 				// weight 50, length 30 and max 200, the rarity bar ends at 0.6, which is 40 of 200
 				// past the length bar.
-				_rarityPercent = (_score - (_weight + _length))/percent;
+				_rarityPercent = (_score - (_weight + _length))/maxScore;
 				
 				FishWeightLabel_UILabel.text = "0.0";
 				FishLengthLabel_UILabel.text = "0.0";
@@ -447,8 +447,8 @@ namespace PRIDALIN.DQ2
 			// waiting, and only the total's tint sets the pace.
 			while(admiringCatch)
 			{
-				Game.StartCR(Coroutines.Tint(NewBestLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola));
-				yield return Coroutines.Tint(TotalSizeLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.def.curves.smoothParabola);
+				Game.StartCR(Coroutines.Tint(NewBestLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.Def.curves.smoothParabola));
+				yield return Coroutines.Tint(TotalSizeLabel_UILabel, startColor, Color.white, newBestPulseRate, Game.Def.curves.smoothParabola);
 			}
 			
 			TotalSizeLabel_TinyLabel.Color = UILabelColorType.WaterBlue;
@@ -531,8 +531,8 @@ namespace PRIDALIN.DQ2
 				
 				yield return new WaitForSeconds(POP_TIME);
 				
-				float _totalPercent = 0;
-				float _curPercent = 0;
+				float totalPercent = 0;
+				float curPercent = 0;
 					
 				FishWeightLabel_T.SetActive( true );
 				TotalSizeLabel_T.SetActive( true );
@@ -540,19 +540,19 @@ namespace PRIDALIN.DQ2
 				// The fill steps by Game.dt times scoreFillRate each frame, so at 0.66 a full bar
 				// takes about 1.5 seconds. The last step can overshoot the target a little, and
 				// the label text is reset to the exact value after the loop.
-				while(_curPercent < _weightPercent)
+				while(curPercent < _weightPercent)
 				{
-					_curPercent += Game.dt * scoreFillRate;
+					curPercent += Game.dt * scoreFillRate;
 					
-					// _totalPercent keeps the overall bar position across phases, while
-					// _curPercent measures progress within the current phase only.
-					_totalPercent = _curPercent;
+					// totalPercent keeps the overall bar position across phases, while
+					// curPercent measures progress within the current phase only.
+					totalPercent = curPercent;
 					
-					WeightBarVal_UISprite.fillAmount = _curPercent;
+					WeightBarVal_UISprite.fillAmount = curPercent;
 					
 					// During the weight phase the total shown is the weight scaled by the fill
 					// fraction, and it matches the final weight only once the loop has finished.
-					float total = _weight * _curPercent;
+					float total = _weight * curPercent;
 					
 					FishWeightLabel_UILabel.text = total.ToString("0.0");
 				
@@ -563,8 +563,8 @@ namespace PRIDALIN.DQ2
 			
 				FishWeightLabel_UILabel.text = _weight.ToString("0.0");
 				TotalSizeLabel_UILabel.text = _weight.ToString("0");
-				// _curPercent is reset so the next phase counts its own progress from zero.
-				_curPercent = 0;
+				// curPercent is reset so the next phase counts its own progress from zero.
+				curPercent = 0;
 			
 				FishWeightLabel_T.Pop(0.1f, 0.1f);	
 				LightBurst_T.Pop(0.1f, 0.1f);	
@@ -574,23 +574,23 @@ namespace PRIDALIN.DQ2
 				FishLengthLabel_T.SetActive( true );
 				
 				
-				// _totalPercent carries on from the weight phase, so the length bar fills from
+				// totalPercent carries on from the weight phase, so the length bar fills from
 				// where the weight bar stopped, and its fillAmount is the running total rather
 				// than the length share alone.
-				while(_totalPercent < _weightPercent + _lengthPercent)
+				while(totalPercent < _weightPercent + _lengthPercent)
 				{
-					_curPercent += Game.dt * scoreFillRate;
+					curPercent += Game.dt * scoreFillRate;
 					
-					_totalPercent += Game.dt* scoreFillRate;
+					totalPercent += Game.dt* scoreFillRate;
 						
-					// _curPercent restarts at zero for this phase, but it is multiplied by the raw
+					// curPercent restarts at zero for this phase, but it is multiplied by the raw
 					// length while the loop stops on the summed percentages. The length label
 					// therefore reads _length times the fraction reached, not the final length,
 					// until it is overwritten after the loop.
-					float total = (_weight + _length * _curPercent);
-					LengthBarVal_UISprite.fillAmount = _totalPercent;
+					float total = (_weight + _length * curPercent);
+					LengthBarVal_UISprite.fillAmount = totalPercent;
 					
-					FishLengthLabel_UILabel.text = (_length * _curPercent).ToString("0.0");
+					FishLengthLabel_UILabel.text = (_length * curPercent).ToString("0.0");
 			
 					TotalSizeLabel_UILabel.text =  total.ToString("0");
 						
@@ -600,7 +600,7 @@ namespace PRIDALIN.DQ2
 				FishLengthLabel_UILabel.text= _length.ToString("0.0");
 				FishWeightLabel_UILabel.text = _weight.ToString("0.0");
 				TotalSizeLabel_UILabel.text = (_length + _weight).ToString("0");
-				_curPercent = 0;
+				curPercent = 0;
 				
 				FishLengthLabel_T.Pop(0.1f, 0.1f);
 				LightBurst_T.Pop(0.1f, 0.1f);	
@@ -614,17 +614,17 @@ namespace PRIDALIN.DQ2
 					// The bar keeps filling from the combined weight and length position toward
 					// the full score fraction. Very common fish skip this phase, and the total
 					// then jumps straight to _score below.
-					while(_totalPercent < _weightPercent + _lengthPercent + _rarityPercent)
+					while(totalPercent < _weightPercent + _lengthPercent + _rarityPercent)
 					{
-						_curPercent += Game.dt * scoreFillRate;
+						curPercent += Game.dt * scoreFillRate;
 					
-						_totalPercent += Game.dt* scoreFillRate;
+						totalPercent += Game.dt* scoreFillRate;
 							
-						RarityBarVal_UISprite.fillAmount = _totalPercent;
+						RarityBarVal_UISprite.fillAmount = totalPercent;
 						
 						// The displayed total climbs from weight plus length toward _score, in
 						// proportion to the fraction filled in this phase.
-						TotalSizeLabel_UILabel.text = (_length + _weight + ((_score - (_length + _weight))*_curPercent)).ToString("0");
+						TotalSizeLabel_UILabel.text = (_length + _weight + ((_score - (_length + _weight))*curPercent)).ToString("0");
 							
 						yield return null;
 					}

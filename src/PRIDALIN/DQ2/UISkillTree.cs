@@ -47,12 +47,12 @@ namespace PRIDALIN.DQ2
 
       Cleanup();
 
-      CharacterClassInst CurrentClass = PlayerManager.CurrentClassInst;
+      CharacterClassInst currentClass = PlayerManager.CurrentClassInst;
 
-      List<SkillTreeNodeDef> AllNodes = this.treeDef.GetAllNodes();
-      for (int nodeIndex = 0; nodeIndex < AllNodes.Count; nodeIndex++)
+      List<SkillTreeNodeDef> allNodes = this.treeDef.GetAllNodes();
+      for (int nodeIndex = 0; nodeIndex < allNodes.Count; nodeIndex++)
       {
-        SkillTreeNodeDef treeNodeDef = AllNodes[nodeIndex];
+        SkillTreeNodeDef treeNodeDef = allNodes[nodeIndex];
         // Nodes above the level cap or disabled get no slot, so lines to them are never drawn
         // either.
         if (treeNodeDef.requiredLevel > DefManager.MaxLevel || treeNodeDef.disabled)
@@ -67,7 +67,7 @@ namespace PRIDALIN.DQ2
             treeNodeDef.positionY
           )
         );
-        skill.SetContent(treeNodeDef, skillDef, CurrentClass);
+        skill.SetContent(treeNodeDef, skillDef, currentClass);
         currentSkills.Add(skill);
       }
 
