@@ -13,6 +13,6 @@ public class UILabelFont
   public bool useOverrideColor;
   public bool allowsStrokes = true;
 
-  public Vector2 spacing = new Vector2(0f, 0f);
+  public Vector2 spacing = Vector2.zero;
   public Color overrideColor = Color.white;
 }

@@ -158,7 +158,7 @@ namespace PRIDALIN.DQ2
             this.ScreenLabelOverlay_LBL_T.SetParent(parent);
             this.ScreenLabelOverlay_LBL_T.SetXY(pos.x, pos.y);
             // Resets scale, because an interrupted slam animation can leave the label enlarged.
-            ScreenLabelOverlay_LBL_T.localScale = new Vector3(1, 1, 1);
+            ScreenLabelOverlay_LBL_T.localScale = Vector3.one;
             ScreenLabelOverlay_LBL_T.Show();
             ScreenLabelOverlay_LBL_UILabel.alpha = 1;
 

@@ -47,15 +47,15 @@ namespace PRIDALIN.DQ2
     public bool DrawGridLines;
     public bool DrawTransPositions = false;
     [Header("UI Gizmos")]
-    public Color GizmoColor = new Color(1f, 0f, 0f, 1f);
-    public Color GridColor = new Color(0f, 1f, 1f, 1f);
+    public Color GizmoColor = Color.red;
+    public Color GridColor = Color.cyan;
     public UIGridType gridType = UIGridType.Pixels;
     public int NumLines = 10;
     public bool UseUISnappingTool = true;
 
     [Header("Game Gizmos")]
     public bool UseGameGridSnapping;
-    public Color GameGridColor = new Color(0f, 1f, 1f, 1f);
+    public Color GameGridColor = Color.cyan;
 
     [Header("Language")]
     public LocalizedLanguage language;
