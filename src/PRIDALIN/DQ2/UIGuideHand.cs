@@ -113,7 +113,7 @@ namespace PRIDALIN.DQ2
     }
 
 
-    void OnHoverHandler(bool IsHovering)
+    void OnHoverHandler(bool isHovering)
     {
       // Hover ends the guide only when EndOnHover was passed to PointAt.
       if (HasReachedTarget && (flags & GuideHandFlags.EndOnHover) != 0)
